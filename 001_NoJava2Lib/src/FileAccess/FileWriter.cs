@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace NoJava2Lib.FileAccess
+{
+  /// <summary>
+  /// ファイルに書き込む操作
+  /// </summary>
+  public class FileWriter
+  {
+    /// <summary>
+    /// このゲームの状態をファイルに書き出す。
+    /// </summary>
+    /// <param name="saveDatas"></param>
+    public void WriteGameObjectSaveData(Queue<GameObject.SaveData> saveDatas, string filePath) {
+    }
+  }
+}
