@@ -14,6 +14,7 @@ namespace NoJava2Lib
       GameObject = 0x0000,
       _ScriptReader = 0xFF00,
     };
+    [Serializable]
     public class SaveData { }
 
     public delegate void OnLoaded();
@@ -189,6 +190,12 @@ namespace NoJava2Lib
     /// として呼び出す。
     /// </summary>
     protected virtual void Discreate() {
+      if (Discreating != null)
+        Discreating(this, EventArgs.Empty);
+      if (owner != null) {
+        owner.DisregisterChild(this);
+        owner = null;
+      }
     }
     #endregion
   }

@@ -63,6 +63,8 @@ namespace NoJava2Lib.FileAccess
     /// 画像ファイルを読み込む
     /// </summary>
     /// <param name="filePath"></param>
-    public System.Drawing.Bitmap ReadImageFile(string filePath) { throw new Exception(); }
+    public System.Drawing.Bitmap ReadImageFile(string filePath) {
+      return new System.Drawing.Bitmap(filePath);
+    }
   }
 }

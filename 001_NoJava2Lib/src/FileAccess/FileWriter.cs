@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 
 namespace NoJava2Lib.FileAccess
 {
@@ -12,6 +14,8 @@ namespace NoJava2Lib.FileAccess
     /// </summary>
     /// <param name="saveDatas"></param>
     public void WriteGameObjectSaveData(Queue<GameObject.SaveData> saveDatas, string filePath) {
+      using (FileStream stream = new FileStream(filePath, FileMode.Create))
+        new BinaryFormatter().Serialize(stream, saveDatas);
     }
   }
 }

@@ -40,8 +40,7 @@ namespace NoJava2Lib.GUI.OnForms
     private SizeF size;
     
     /// <summary>
-    /// Dirty areas in this screen's own coordinates; null after each draw, so adding to it before a
-    /// new array is set throws.
+    /// Dirty areas in this screen's own coordinates; null after each draw, which counts as empty.
     /// </summary>
     protected RectangleF[] needtoDrawAreas;
 
@@ -57,11 +56,6 @@ namespace NoJava2Lib.GUI.OnForms
     /// 親
     /// </summary>
     protected IParentScreen parent;
-
-    /// <summary>
-    /// 子供群
-    /// </summary>
-    protected IChildScreen[] childs;
 
     #endregion
     #region 描画のためのデータ
@@ -91,6 +85,24 @@ namespace NoJava2Lib.GUI.OnForms
     public ChildScreen(string name) : base(name) { }
 
     /// <summary>
+    /// 描く範囲等の為のパラメーターを揃えて作る。
+    /// 大きさは基礎となる描写の大きさで、親の子供となり、自分の全体を描く必要のある領域とする。
+    /// </summary>
+    public ChildScreen(string name, IParentScreen parent, IProjectionData projectionData,
+        PointF location, PointF zoom, float opacity, bool isMouseEnable) : this(name) {
+      this.parent = parent;
+      this.projectionData = projectionData;
+      this.location = location;
+      this.zoom = zoom;
+      this.opacity = opacity;
+      IsMouseEnable = isMouseEnable;
+      size = projectionData.Picture.Size;
+      picture = new Bitmap(projectionData.Picture.Width, projectionData.Picture.Height);
+      Owner = (GameObject)parent;
+      AddNeedtoDrawArea(new RectangleF(new PointF(0, 0), size));
+    }
+
+    /// <summary>
     /// 子供が親に要請する領域。
     /// </summary>
     public void AddNeedtoDrawArea(RectangleF addArea) {
@@ -98,7 +110,9 @@ namespace NoJava2Lib.GUI.OnForms
       /// すでに描く必要のある領域の中に含まれているのか判定する。
       
       
-      /// すでに含まれているならば追加しない。
+      /// すでに含まれているならば追加しない。まだ何もないならば空とする。
+      if (needtoDrawAreas == null)
+        needtoDrawAreas = new RectangleF[0];
       foreach (RectangleF area in needtoDrawAreas)
         if (area.Contains(addArea))
           return;
@@ -127,6 +141,14 @@ namespace NoJava2Lib.GUI.OnForms
       parent.AddNeedtoDrawArea(new RectangleF(
         new PointF(location.X + addArea.Location.X * zoom.X, location.Y + addArea.Location.Y * zoom.Y), 
         new SizeF(addArea.Width * zoom.X, addArea.Height * zoom.Y)));
+    }
+
+    /// <summary>
+    /// 消える時、自分がいた場所を親に描き直させる。
+    /// </summary>
+    protected override void Discreate() {
+      base.Discreate();
+      parent.AddNeedtoDrawArea(new RectangleF(location, new SizeF(size.Width * zoom.X, size.Height * zoom.Y)));
     }
     #endregion
     #region GUIの根幹
@@ -205,10 +227,10 @@ namespace NoJava2Lib.GUI.OnForms
             /// 自分が描くべき領域を終えた後は、変更されて戻るかもしれない。
             PointF[] sizes = {
               new PointF(location.X, location.Y),
-              new PointF(size.Width * zoom.X, size.Height * zoom.Y),
+              new PointF(location.X + size.Width * zoom.X, location.Y),
+              new PointF(location.X, location.Y + size.Height * zoom.Y),
             };
-            // Only the first two points are given; DrawImage with a point array normally expects
-            // three corner points.
+            // The three corners are upper-left, upper-right and lower-left, as DrawImage expects.
             graphics.DrawImage(picture, sizes,
               new RectangleF(new PointF(0, 0), size), GraphicsUnit.Pixel, atts);
           }

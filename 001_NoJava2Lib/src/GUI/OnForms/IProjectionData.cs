@@ -12,4 +12,17 @@ namespace NoJava2Lib.GUI.OnForms
     /// </summary>
     Bitmap Picture { get; }
   }
+
+  /// <summary>
+  /// 読み込んだ画像をそのまま基礎となる描写とする。
+  /// </summary>
+  class ProjectionData : IProjectionData
+  {
+    private Bitmap picture;
+    public Bitmap Picture { get { return picture; } }
+
+    public ProjectionData(Bitmap picture) {
+      this.picture = picture;
+    }
+  }
 }

@@ -22,6 +22,9 @@ namespace NoJava2Lib.GUI.OnForms
     private static Color backgroundColor = Color.Black;
 
     public Screen(string name) : base(name) { }
+    public Screen(string name, GameForm form) : this(name) {
+      this.form = form;
+    }
 
     public void Draw(bool isAll) {
       // One pixel is added in each direction so that truncating a fractional size never leaves the
@@ -37,8 +40,9 @@ namespace NoJava2Lib.GUI.OnForms
 
         /// 自分の上にはみんなが住んでるので
         /// あわせて全体から見た場所を逆算して彼女らの画面を描く手助けをする。
-        foreach (IChildScreen child in childs)
-          child.Draw(graphics, needtoDrawAreas);
+        if (childs != null)
+          foreach (IChildScreen child in childs)
+            child.Draw(graphics, needtoDrawAreas);
       }
 
       using (Graphics formGraphics = form.CreateGraphics()) {
@@ -83,14 +87,14 @@ namespace NoJava2Lib.GUI.OnForms
 
     private RectangleF[] needtoDrawAreas;
 
-    private IChildScreen[] childs;
-
     public void AddNeedtoDrawArea(RectangleF addArea) {
       /// 今追加しようとしている描く必要がある手前の領域が、
       /// すでに描く必要のある領域の中に含まれているのか判定する。
       
       
-      /// すでに含まれているならば追加しない。
+      /// すでに含まれているならば追加しない。まだ何もないならば空とする。
+      if (needtoDrawAreas == null)
+        needtoDrawAreas = new RectangleF[0];
       foreach (RectangleF area in needtoDrawAreas)
         if (area.Contains(addArea))
           return;
