@@ -17,11 +17,16 @@ namespace NoJava2Lib.Tests
   /// </summary>
   static class Game
   {
+    /// <summary>
+    /// The window of the last game loaded.
+    /// </summary>
+    public static GameForm Form;
+
     public static ScriptReader Load(string script) {
       string path = Path.GetTempFileName();
       File.WriteAllText(path, script);
       ScriptReader reader = new ScriptReader(path);
-      new GameForm(reader);
+      Form = new GameForm(reader);
       return reader;
     }
 
@@ -65,8 +70,10 @@ namespace NoJava2Lib.Tests
 
     [Fact]
     public void The_root_screen_draws_before_any_picture_or_dirty_area() {
-      // As the form's Paint does, twice: the dirty list is emptied by each draw.
+      // Once with nothing to draw, then as the form's Paint does, twice: the dirty list is emptied
+      // by each draw.
       Screen screen = (Screen)Game.Load("").SearchObject("_画面");
+      screen.Draw(false);
       for (int i = 0; i < 2; i++) {
         screen.AddNeedtoDrawArea(new RectangleF(0, 0, 10, 10));
         screen.Draw(false);

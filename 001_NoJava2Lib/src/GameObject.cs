@@ -38,12 +38,12 @@ namespace NoJava2Lib
     private GameObject owner;
     /// <summary>
     /// Setting an owner detaches this object from its previous owner before registering with the
-    /// new one, so it is listed as a child in only one place.
+    /// new one, so it is listed as a child in only one place. Null only detaches it.
     /// </summary>
     public GameObject Owner { set {
         if (owner != null) { owner.DisregisterChild(this); }
         owner = value;
-        owner.RegisterChild(this);
+        if (owner != null) { owner.RegisterChild(this); }
       } 
     }
 

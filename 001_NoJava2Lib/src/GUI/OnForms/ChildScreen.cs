@@ -160,7 +160,7 @@ namespace NoJava2Lib.GUI.OnForms
 
       /// この画面でも、描いた時よりも小さかった画面でも。なぜかマウスが指している
       if (!new RectangleF(new PointF(0, 0), size).Contains(localMousePosition) ||
-          (graphicsPath != null && !new Region(graphicsPath).IsVisible(localMousePosition)))
+          (graphicsPath != null && !graphicsPath.IsVisible(localMousePosition)))
         return null;
 
       IScreen containScreen = null;
@@ -198,14 +198,17 @@ namespace NoJava2Lib.GUI.OnForms
           /// 自分の部分に描くべき領域がある
           if (needtoDrawAreas != null) {
             using (Graphics g = Graphics.FromImage(picture)) {
+              // Clipping to the union of dirty areas limits the repaint to just those areas; the clip
+              // starts empty, as a union with the default infinite clip would stay infinite.
+              g.SetClip(RectangleF.Empty);
               foreach (RectangleF needDraw in needtoDrawAreas) {
-                // Clipping to the union of dirty areas limits the repaint to just those areas.
                 g.SetClip(needDraw, CombineMode.Union);
               }
 
               // Filling with the transparency key colour clears the dirty areas before the base
               // picture is drawn again.
-              g.FillRectangle(new SolidBrush(GUIObject.transeParencyKey), new Rectangle(new Point(0, 0), picture.Size));
+              using (SolidBrush brush = new SolidBrush(GUIObject.transeParencyKey))
+                g.FillRectangle(brush, new Rectangle(new Point(0, 0), picture.Size));
               g.DrawImage(projectionData.Picture, 0, 0);
 
               /// 一生懸命キャンバスを描いた後で、

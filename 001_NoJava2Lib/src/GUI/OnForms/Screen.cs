@@ -27,6 +27,9 @@ namespace NoJava2Lib.GUI.OnForms
     }
 
     public void Draw(bool isAll) {
+      /// まだ何もないならば空とする。
+      if (needtoDrawAreas == null)
+        needtoDrawAreas = new RectangleF[0];
       // One pixel is added in each direction so that truncating a fractional size never leaves the
       // last row or column uncovered.
       Bitmap bitmap = new Bitmap((int)Size.Width + 1, (int)Size.Height + 1);
@@ -34,7 +37,8 @@ namespace NoJava2Lib.GUI.OnForms
         /// 一番後ろの画面が真っ黒
         graphics.Clear(backgroundColor);
 
-        /// 描く必要のある画面は:
+        /// 描く必要のある画面は:(無限の切り抜きから始めると和も無限なので、空から始める)
+        graphics.SetClip(RectangleF.Empty);
         foreach (RectangleF rect in needtoDrawAreas)
           graphics.SetClip(rect, CombineMode.Union);
 
@@ -48,7 +52,9 @@ namespace NoJava2Lib.GUI.OnForms
       using (Graphics formGraphics = form.CreateGraphics()) {
         if (!isAll) {
           // For a partial redraw, only the dirty areas are copied to the form; for a full redraw
-          // the whole bitmap is copied.
+          // the whole bitmap is copied. The clip starts empty, as a union with the default infinite
+          // clip would stay infinite.
+          formGraphics.SetClip(RectangleF.Empty);
           foreach (RectangleF rect in needtoDrawAreas)
             formGraphics.SetClip(rect, CombineMode.Union);
         }
