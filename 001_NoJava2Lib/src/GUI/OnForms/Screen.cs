@@ -27,9 +27,6 @@ namespace NoJava2Lib.GUI.OnForms
     }
 
     public void Draw(bool isAll) {
-      /// まだ何もないならば空とする。
-      if (needtoDrawAreas == null)
-        needtoDrawAreas = new RectangleF[0];
       // One pixel is added in each direction so that truncating a fractional size never leaves the
       // last row or column uncovered.
       Bitmap bitmap = new Bitmap((int)Size.Width + 1, (int)Size.Height + 1);
@@ -63,7 +60,7 @@ namespace NoJava2Lib.GUI.OnForms
       }
       bitmap.Dispose();
       // Dirty areas are cleared once drawn, so the next change starts a new list.
-      needtoDrawAreas = null;
+      needtoDrawAreas = new RectangleF[0];
     }
 
     /// <summary>
@@ -91,16 +88,17 @@ namespace NoJava2Lib.GUI.OnForms
       return this;
     }
 
-    private RectangleF[] needtoDrawAreas;
+    /// <summary>
+    /// 描く必要のある領域。まだ何もないならば空。
+    /// </summary>
+    private RectangleF[] needtoDrawAreas = new RectangleF[0];
 
     public void AddNeedtoDrawArea(RectangleF addArea) {
       /// 今追加しようとしている描く必要がある手前の領域が、
       /// すでに描く必要のある領域の中に含まれているのか判定する。
       
       
-      /// すでに含まれているならば追加しない。まだ何もないならば空とする。
-      if (needtoDrawAreas == null)
-        needtoDrawAreas = new RectangleF[0];
+      /// すでに含まれているならば追加しない。
       foreach (RectangleF area in needtoDrawAreas)
         if (area.Contains(addArea))
           return;
