@@ -122,11 +122,11 @@ namespace NoJava2Lib
         childs = new GameObject[1];
         childs[0] = registerChild;
       } else {
-        GameObject[] numbers = new GameObject[childs.Length + 1];
-        childs.CopyTo(numbers, 0);
-        numbers[numbers.Length - 1] = registerChild;
+        GameObject[] newChilds = new GameObject[childs.Length + 1];
+        childs.CopyTo(newChilds, 0);
+        newChilds[newChilds.Length - 1] = registerChild;
         childs = null;
-        childs = numbers;
+        childs = newChilds;
       }
     }
     /// <summary>
@@ -138,15 +138,14 @@ namespace NoJava2Lib
         if (childs == null) 
           throw new Exception("あら、子供がいる歳に見えて？");
 
-        // Despite its name, this flag is true when the child was found.
-        bool unchanged = false;
+        bool found = false;
         foreach (GameObject objectChild in childs) {
           if (objectChild == disregisterChild) {
-            unchanged = true;
+            found = true;
             break;
           }
         }
-        if (!unchanged)
+        if (!found)
           throw new Exception("あなたなんてうちの子じゃありません");
 
         // The copy skips exactly one matching entry; the check above guarantees it is present, so

@@ -12,7 +12,7 @@ namespace NoJava2Lib.GUI
     /// <summary>
     /// Colour used as the transparent background when screens are redrawn.
     /// </summary>
-    protected static Color transeParencyKey = Color.FromArgb(255, 255, 0);
+    protected static Color transparencyKey = Color.FromArgb(255, 255, 0);
 
     /// <summary>
     /// 子供群

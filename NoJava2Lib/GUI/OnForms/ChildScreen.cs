@@ -207,7 +207,7 @@ namespace NoJava2Lib.GUI.OnForms
 
               // Filling with the transparency key colour clears the dirty areas before the base
               // picture is drawn again.
-              using (SolidBrush brush = new SolidBrush(GUIObject.transeParencyKey))
+              using (SolidBrush brush = new SolidBrush(GUIObject.transparencyKey))
                 g.FillRectangle(brush, new Rectangle(new Point(0, 0), picture.Size));
               g.DrawImage(projectionData.Picture, 0, 0);
 
@@ -228,13 +228,13 @@ namespace NoJava2Lib.GUI.OnForms
             matrix.Matrix33 = opacity;
             atts.SetColorMatrix(matrix);
             /// 自分が描くべき領域を終えた後は、変更されて戻るかもしれない。
-            PointF[] sizes = {
+            PointF[] corners = {
               new PointF(location.X, location.Y),
               new PointF(location.X + size.Width * zoom.X, location.Y),
               new PointF(location.X, location.Y + size.Height * zoom.Y),
             };
             // The three corners are upper-left, upper-right and lower-left, as DrawImage expects.
-            graphics.DrawImage(picture, sizes,
+            graphics.DrawImage(picture, corners,
               new RectangleF(new PointF(0, 0), size), GraphicsUnit.Pixel, atts);
           }
 
