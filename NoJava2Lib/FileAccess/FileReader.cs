@@ -22,8 +22,7 @@ namespace NoJava2Lib.FileAccess
       if (currentURL == null || currentURL == String.Empty)
           return filepath;
 
-      string lfilepath = filepath.Replace("\\", "/");
-      return currentURL + "/" + lfilepath;
+      return currentURL + "/" + filepath.Replace("\\", "/");
     }
 
     private bool IsFileExist(string filePath, bool isLocal) {

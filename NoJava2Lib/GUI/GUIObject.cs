@@ -30,7 +30,7 @@ namespace NoJava2Lib.GUI
     public override void DisregisterChild(GameObject disregisterChild) {
       base.DisregisterChild(disregisterChild);
       if (childs != null)
-        childs = childs.Where(child => (object)child != disregisterChild).ToArray();
+        childs = childs.Where(child => child != disregisterChild).ToArray();
     }
 
     /// <summary>

@@ -77,9 +77,8 @@ namespace NoJava2Lib.GUI.OnForms
       /// 描いた方が奥にあるので
       if (childs != null) {
         for (int i = childs.Length - 1; i >= 0; i--) {
-          IScreen getContainScreen = childs[i].GetMouseContainScreen(mousePosition);
-          containScreen = getContainScreen;
-          if(getContainScreen != null)
+          containScreen = childs[i].GetMouseContainScreen(mousePosition);
+          if(containScreen != null)
             return containScreen;
         }
       }
